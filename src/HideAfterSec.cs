@@ -1,0 +1,22 @@
+using UnityEngine;
+using System.Collections;
+
+public class HideAfterSec : MonoBehaviour
+{
+    public float TimeToHide;
+    void Start()
+    {
+        StartCoroutine(SelfActivation());
+    }
+    void Update()
+    {
+    }
+    /// <summary>
+    /// Hides this object once, TimeToHide seconds after Start.
+    /// </summary>
+    IEnumerator SelfActivation()
+    {
+        yield return new WaitForSeconds(TimeToHide);
+        gameObject.SetActive(false);
+    }
+}
