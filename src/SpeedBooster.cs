@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Booster flags that GameManger clears at the start of each mission.
+/// </summary>
+public class SpeedBooster : MonoBehaviour
+{
+    public static bool RoollerStnt, SpdBster;
+}
