@@ -66,6 +66,7 @@ public static class Scenes
         menu.mainpanel = Obj("MainPanel");
         Btn("Play", menu.mainpanel, () => menu.LoadLevel("VehicleSelection"));
         Btn("RateUs", menu.mainpanel, () => menu.OpenUrl(RateUrl));
+        Btn("Controls", menu.mainpanel, menu.ControlsScreen);
     }
 
     static void VehicleSelection()

@@ -30,6 +30,23 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void ControlsScreenChoosesTiltForTheNextMission()
+    {
+        ToMission();
+        Do("click Menu", "click Controls");
+        Assert.True(Shown("GameControls"));
+        Assert.False(Shown("MainPanel"));
+        Do("key Escape", "wait 0.02");
+        Assert.True(Shown("MainPanel"));
+        Assert.False(Shown("GameControls"));
+        Do("click Controls", "click Tilt");
+        Assert.Equal("Level", Application.loadedLevelName);
+        Assert.True(VehicleStandardInput.TiltControl);
+        Do("click E1L1");
+        Assert.False(Shown("BtnsInputControls"));
+    }
+
+    [Fact]
     public void RateUsOpensTheStorePage()
     {
         Assert.Contains("open https://example.com/rate", Do("click RateUs"));

@@ -25,10 +25,27 @@ public class MissionTests : Play
     public void ScoreAndSpeedAreShown()
     {
         Do("drive 12.7");
-        Assert.Equal("24 Km/h", TextOf("SpeedTxt"));
+        Assert.Equal("25 Km/h", TextOf("SpeedTxt"));
         Assert.Equal("0", TextOf("NosText"));
         Do("drive -5");
         Assert.Equal("10 Km/h", TextOf("SpeedTxt"));
+    }
+
+    [Fact]
+    public void EmptyTankEndsTheDriveUntilARefill()
+    {
+        Do("wait 15");
+        Assert.Equal(0.5f, ScaleX("Fuel"), 2);
+        Do("wait 16");
+        Assert.True(Shown("FuelEmpty"));
+        Do("wait 6");
+        Assert.Equal("(0.00, 0.00, 0.00)", Position("SuccessPanel"));
+        Do("click Refill", "wait 0.6");
+        Assert.Equal(1, ScaleX("Fuel"), 2);
+        Assert.True(Shown("Fuel"));
+        Assert.False(GameManger.gameStop);
+        Do("wait 12");
+        Assert.True(ScaleX("Fuel") < 1);
     }
 
     [Fact]

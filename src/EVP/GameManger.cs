@@ -129,9 +129,9 @@ namespace EVP
 
             NosText.text = PlayerPrefs.GetInt("MyScore").ToString();
             FuelFunction();
-            // The cast truncates before doubling. A speed of 12.7 becomes 12, shown as "24 Km/h".
+            // The doubled speed is truncated. A speed of 12.7 becomes 25.4, shown as "25 Km/h".
             // Reversing gives a negative value, so the minus sign is stripped.
-            SpeedTEXT = ((int)target.GetComponent<VehicleController>().speed * 2).ToString() + " Km/h";
+            SpeedTEXT = ((int)(target.GetComponent<VehicleController>().speed * 2)).ToString() + " Km/h";
             if (SpeedTEXT.Contains("-"))
                 SpeedTEXT = SpeedTEXT.Replace("-", string.Empty);
             SpeedTxt.text = SpeedTEXT;
@@ -149,6 +149,14 @@ namespace EVP
         /// </summary>
         void FuelFunction()
         {
+            // Fuel burns while the mission runs; an empty tank stops it like any other end.
+            if (!gameStop)
+            {
+                GameTiming -= Time.deltaTime;
+                if (GameTiming <= 0)
+                    gameStop = true;
+            }
+            fuel.localScale = new Vector3(GameTiming / GameStartTime, 1, 1);
             if (gameStop)
                 adsTiming += Time.deltaTime;
             if (adsTiming > 1 && adsTiming < 3)

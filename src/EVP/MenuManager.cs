@@ -135,6 +135,10 @@ namespace EVP
             }
             Application.OpenURL(Url);
         }
+        public void ControlsScreen()
+        {
+            MblCntrlScreen = true;
+        }
         public void MobileControls(bool tilt)
         {
             // This skips the tilt reset in WaitAndPrint, so the chosen mode reaches
