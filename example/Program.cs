@@ -55,7 +55,7 @@ public static class Program
         string arg = words.Length > 1 ? words[1].Trim() : "";
         float number;
         float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-        GameObject truck = GameObject.FindWithTag("Player");
+        GameObject truck = GameObject.FindWithTag("Player"), named = GameObject.Find(arg);
         switch (words[0])
         {
             case "click":
@@ -80,9 +80,9 @@ public static class Program
                 collision.contacts = new[] { new ContactPoint { point = truck.transform.position, normal = Vector3.back } };
                 Engine.Send(truck, "OnCollisionEnter", collision);
                 break;
-            case "enter" when truck != null && GameObject.Find(arg) != null:
-                triggersInside.Add(GameObject.Find(arg));
-                Engine.Send(GameObject.Find(arg), "OnTriggerEnter", truck.GetComponent<Collider>());
+            case "enter" when truck != null && named != null:
+                triggersInside.Add(named);
+                Engine.Send(named, "OnTriggerEnter", truck.GetComponent<Collider>());
                 break;
             case "exit" when truck != null && triggersInside.Any(t => t.name == arg):
                 GameObject trigger = triggersInside.First(t => t.name == arg);
