@@ -83,8 +83,6 @@ public class Nos : MonoBehaviour
 
             Bottle.SetActive(false);
             NosCollected = true;
-
-            audio.PlayOneShot(impact, 0.7F);
         }
     }
 }

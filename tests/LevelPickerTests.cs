@@ -20,8 +20,11 @@ public class LevelPickerTests : Play
         Do("click E1");
         Assert.True(Shown("E1Levels"));
         Assert.False(Shown("E2Levels"));
-        Do("click E3");
+        Do("click E2", "click E3");
         Assert.True(Shown("E3Image") && Shown("E3Levels"));
+        Assert.False(Shown("E2Image") || Shown("E2Levels"));
+        Do("click E1");
+        Assert.False(Shown("E3Image") || Shown("E3Levels"));
     }
 
     [Fact]

@@ -172,7 +172,7 @@ public class MissionTests : Play
     [Fact]
     public void NitroBottleScoresOnceUntilItReturns()
     {
-        Assert.Equal(2, Do("enter Nos").Split("sound Nos").Length - 1);
+        Assert.Equal(1, Do("enter Nos").Split("sound Nos").Length - 1);
         Assert.Equal(1, PlayerPrefs.GetInt("MyScore"));
         Assert.False(Shown("Bottle"));
         Do("exit Nos", "enter Nos", "wait 14.9");

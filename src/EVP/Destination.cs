@@ -7,7 +7,8 @@ namespace EVP
     public class Destination : MonoBehaviour
     {
         /// <summary>
-        /// Set on the first trigger entry, so the level only completes once per object.
+        /// Set on the first trigger entry, so the level only completes once per object. A failed
+        /// mission does not complete it.
         /// </summary>
         bool Check;
         void Start()
@@ -21,7 +22,7 @@ namespace EVP
 
         void OnTriggerEnter(Collider other)
         {
-            if (!Check)
+            if (!Check && !GameManger.gameFailed)
             {
                 GameManger.gameStop = true;
                 string sceneName = levelsController.CurLevelsName;

@@ -44,20 +44,26 @@ namespace EVP{
 			if (Ename == "E1") {
 				EImage [0].SetActive (true);
 				EImage [1].SetActive (false);
+				EImage [2].SetActive (false);
 				ELevels [0].SetActive (true);
 				ELevels [1].SetActive (false);
+				ELevels [2].SetActive (false);
 			}
 			if (Ename == "E2") {
 				EImage [1].SetActive (true);
 				EImage [0].SetActive (false);
+				EImage [2].SetActive (false);
 				ELevels [1].SetActive (true);
 				ELevels [0].SetActive (false);
+				ELevels [2].SetActive (false);
 			}
 			if (Ename == "E3") {
 				EImage [2].SetActive (true);
 				EImage [0].SetActive (false);
+				EImage [1].SetActive (false);
 				ELevels [2].SetActive (true);
 				ELevels [0].SetActive (false);
+				ELevels [1].SetActive (false);
 			}
 		}
 		
