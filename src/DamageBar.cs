@@ -96,7 +96,7 @@ public class DamageBar : MonoBehaviour
         DamageEffects[0].SetActive(false);
         DamageEffects[1].SetActive(false);
         DamageBarimg.gameObject.SetActive(true);
-        DamageBarimg.localScale = new Vector3(1f, 1f, 1f);
+        DamageBarimg.localScale = Vector3.one;
         GameManger.gameStop = false;
         GameManger.gameFailed = false;
         stopit = false;

@@ -77,7 +77,7 @@ public class SelectionMenu : MonoBehaviour {
 			NosTimer = NosTimer + Time.unscaledDeltaTime ;
 			if(NosTimer >= 1.2f){
 				playersMoney.gameObject.GetComponent<Animator>().enabled = false;
-				playersMoney.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+				playersMoney.gameObject.GetComponent<RectTransform>().localScale = Vector3.one;
 				playersMoney.color = Color.white;
 				NosPopUp = false;
 				NosTimer = 0;	

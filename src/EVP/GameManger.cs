@@ -87,8 +87,8 @@ namespace EVP
             siren = true;
             AdmobAd.Instance().LoadInterstitialAd(true);
 
-            // -1 is SleepTimeout.NeverSleep, so the screen never dims during play.
-            Screen.sleepTimeout = -1;
+            // The screen never dims during play.
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
          
             if (VehicleStandardInput.TiltControl)
             {
@@ -187,12 +187,12 @@ namespace EVP
                 FuelEmpty.SetActive(false);
                 if (gameFailed)
                 {
-                    MissionFailedPanel.transform.localPosition = new Vector3(0, 0, 0);
+                    MissionFailedPanel.transform.localPosition = Vector3.zero;
                    
                 }
                 else
                 {
-                    MissionSccessPanel.transform.localPosition = new Vector3(0, 0, 0);
+                    MissionSccessPanel.transform.localPosition = Vector3.zero;
                 }
             }
 
@@ -233,7 +233,7 @@ namespace EVP
             if (preClose)
             {
                 // Only the velocity is zeroed; the game keeps running behind the quit panel.
-                target.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                target.GetComponent<Rigidbody>().velocity = Vector3.zero;
                 quitPanel.SetActive(true); OptionsPanel.SetActive(false); ControlsPanel.SetActive(false);
             }
             else

@@ -39,7 +39,7 @@ namespace EVP
                 GoogleAnalytics.instance.LogScreen("Menu");
                 print("Menu");
             }
-            Screen.sleepTimeout = -1;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
             quitPanel.SetActive(false);
             // This static carries into the mission scene as its fuel budget in seconds. It is
             // reset to 30 every time the menu starts.
