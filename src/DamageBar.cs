@@ -13,7 +13,7 @@ public class DamageBar : MonoBehaviour
     RectTransform DamageBarimg;
     public GameObject[] DamageEffects;
 
-    bool stopit;
+    bool damagePaused;
 
 
 
@@ -26,22 +26,22 @@ public class DamageBar : MonoBehaviour
 
     void Start()
     {
-        stopit = true;
+        damagePaused = true;
 
-        StartCoroutine(SelfActivation());
+        StartCoroutine(ResumeDamage());
         audio = GetComponent<AudioSource>();
 
         DamageBarimg = GameObject.Find("DamageBar").GetComponent<RectTransform>();
     }
 
     /// <summary>
-    /// Clears stopit after 3 seconds. Collisions therefore cost no health for 3 seconds after Start
+    /// Clears damagePaused after 3 seconds. Collisions therefore cost no health for 3 seconds after Start
     /// and for 3 seconds after each accepted hit.
     /// </summary>
-    IEnumerator SelfActivation()
+    IEnumerator ResumeDamage()
     {
         yield return new WaitForSeconds(3);
-        stopit = false;
+        damagePaused = false;
 
     }
 
@@ -51,12 +51,12 @@ public class DamageBar : MonoBehaviour
     }
     void OnCollisionEnter(Collision collision)
     {
-        if (stopit == false && GameManger.gameStop == false && GameManger.gameFailed == false)
+        if (damagePaused == false && GameManger.gameStop == false && GameManger.gameFailed == false)
         {
             // Every collision that passes the guard starts the 3-second cooldown, even one too
             // soft to lower the bar.
-            stopit = true;
-            StartCoroutine(SelfActivation());
+            damagePaused = true;
+            StartCoroutine(ResumeDamage());
 
             foreach (ContactPoint contact in collision.contacts)
             {
@@ -99,6 +99,6 @@ public class DamageBar : MonoBehaviour
         DamageBarimg.localScale = Vector3.one;
         GameManger.gameStop = false;
         GameManger.gameFailed = false;
-        stopit = false;
+        damagePaused = false;
     }
 }

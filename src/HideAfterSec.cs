@@ -6,7 +6,7 @@ public class HideAfterSec : MonoBehaviour
     public float TimeToHide;
     void Start()
     {
-        StartCoroutine(SelfActivation());
+        StartCoroutine(HideAfterDelay());
     }
     void Update()
     {
@@ -14,7 +14,7 @@ public class HideAfterSec : MonoBehaviour
     /// <summary>
     /// Hides this object once, TimeToHide seconds after Start.
     /// </summary>
-    IEnumerator SelfActivation()
+    IEnumerator HideAfterDelay()
     {
         yield return new WaitForSeconds(TimeToHide);
         gameObject.SetActive(false);

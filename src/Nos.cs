@@ -7,7 +7,7 @@ public class Nos : MonoBehaviour
     bool rotateUp;
 
     bool NosCollected;
-    float i;
+    float hiddenTime;
     AudioClip impact;
 
     AudioSource audio;
@@ -23,10 +23,10 @@ public class Nos : MonoBehaviour
 
     void Update()
     {
-        BottelRotation();
+        BottleRotation();
     }
 
-    void BottelRotation()
+    void BottleRotation()
     {
         if (!rotateUp)
         {
@@ -54,12 +54,12 @@ public class Nos : MonoBehaviour
         // After a pickup, the bottle reappears after 15 seconds. The timer then restarts from 0.
         if (NosCollected)
         {
-            i += Time.deltaTime;
-            if (i > 15)
+            hiddenTime += Time.deltaTime;
+            if (hiddenTime > 15)
             {
                 NosCollected = false;
                 Bottle.SetActive(true);
-                i = 0;
+                hiddenTime = 0;
             }
         }
     }

@@ -29,7 +29,7 @@ public class SelectionMenu : MonoBehaviour {
 	int i;
 	public static string SelectedVehicle;
 	Text PriceOfCar;
-	GameObject BuyNowBtn, UnableToPurchse, PlayButton;
+	GameObject BuyNowBtn, UnableToPurchase, PlayButton;
 	public GameObject VehiclePrice, PurchasedText;
 
 
@@ -58,8 +58,8 @@ public class SelectionMenu : MonoBehaviour {
 		// PlayerPrefs key "Truck" plus the object name, set to 1.
 		PlayerPrefs.SetInt ("Truck" + Vehicle[i].name, 1);
 		PlayButton = GameObject.Find ("Play");
-		UnableToPurchse = GameObject.Find ("UnabletoPurchase");
-		UnableToPurchse.SetActive (false);
+		UnableToPurchase = GameObject.Find ("UnabletoPurchase");
+		UnableToPurchase.SetActive (false);
 		BuyNowBtn = GameObject.Find ("BuyNowBtn");
 		BuyNowBtn.SetActive (false);
 		PriceOfCar = GameObject.Find ("PriceOfCar").GetComponent<Text>();
@@ -116,12 +116,12 @@ public class SelectionMenu : MonoBehaviour {
 		
 		// Only a stored value of 1 counts as owned; a missing key reads as 0.
 		if (PlayerPrefs.GetInt ("Truck" + Vehicle [i].name) != 1) {
-			UnableToPurchse.SetActive (true);
+			UnableToPurchase.SetActive (true);
 			PlayButton.SetActive (false);
 			VehiclePrice.SetActive (true);
 			PurchasedText.SetActive(false);
 		} else {
-			UnableToPurchse.SetActive (false);
+			UnableToPurchase.SetActive (false);
 			PlayButton.SetActive (true);
 			VehiclePrice.SetActive (false);
 			PurchasedText.SetActive(true);
@@ -166,12 +166,12 @@ public class SelectionMenu : MonoBehaviour {
 		
 		
 		if (PlayerPrefs.GetInt ("Truck" + Vehicle [i].name) != 1) {
-			UnableToPurchse.SetActive (true);
+			UnableToPurchase.SetActive (true);
 			PlayButton.SetActive (false);
 			VehiclePrice.SetActive (true);
 			PurchasedText.SetActive(false);
 		} else {
-			UnableToPurchse.SetActive (false);
+			UnableToPurchase.SetActive (false);
 			PlayButton.SetActive (true);
 			VehiclePrice.SetActive (false);
 			PurchasedText.SetActive(true);
@@ -200,7 +200,7 @@ public class SelectionMenu : MonoBehaviour {
 		playersMoney.text= PlayerPrefs.GetInt("MyScore").ToString();
 		BuyNowBtn.SetActive (false);
 		PlayerPrefs.SetInt ("Truck" + Vehicle [i].name, 1);
-		UnableToPurchse.SetActive (false);
+		UnableToPurchase.SetActive (false);
 		PlayButton.SetActive (true);
 		VehiclePrice.SetActive (false);
 		PurchasedText.SetActive(true);

@@ -10,7 +10,7 @@ namespace EVP
         /// Set on the first trigger entry, so the level only completes once per object. A failed
         /// mission does not complete it.
         /// </summary>
-        bool Check;
+        bool Reached;
         void Start()
         {
         }
@@ -22,7 +22,7 @@ namespace EVP
 
         void OnTriggerEnter(Collider other)
         {
-            if (!Check && !GameManger.gameFailed)
+            if (!Reached && !GameManger.gameFailed)
             {
                 GameManger.gameStop = true;
                 string sceneName = levelsController.CurLevelsName;
@@ -35,13 +35,13 @@ namespace EVP
                 {
 
                     number = sceneName.Substring(sceneName.Length - 1);
-                    print("Current Level in Under 9  " + number.ToString());
+                    print("Current Level in Under 9  " + number);
                 }
                 else
                 {
 
                     number = sceneName.Substring(sceneName.Length - 2);
-                    print("Current Level in Above 9 " + number.ToString());
+                    print("Current Level in Above 9 " + number);
                 }
 
                 int Level = int.Parse(number);
@@ -99,7 +99,7 @@ namespace EVP
                 // points.
                 PlayerPrefs.SetInt(levelsController.CurLevelsName, 1);
                 PlayerPrefs.SetInt("MyScore", PlayerPrefs.GetInt("MyScore") + 1000);
-                Check = !Check;
+                Reached = !Reached;
 
 
 

@@ -14,12 +14,12 @@ namespace EVP
         public Text NosText;
         public GameObject[] CurVehicel;
         public GameObject AirportWalls;
-        VehicleCameraController CamTarget;
+        VehicleCameraController CamController;
         GameObject target;
         public Text SpeedTxt;
-        float GameTiming;
+        float FuelLeft;
         public RectTransform fuel;
-        float GameStartTime;
+        float FullTank;
         bool preClose;
         public GameObject quitPanel, ControlsPanel, OptionsPanel;
         public static bool gameStop, gameFailed;
@@ -36,7 +36,7 @@ namespace EVP
         public RawImage FinishedIAS;
 
         /// <summary>
-        /// This runs before Start, so target, CamTarget and StartPos are set before Start moves the
+        /// This runs before Start, so target, CamController and StartPos are set before Start moves the
         /// car. The level must be spawned first because its StartPos tag is looked up here.
         /// </summary>
         void OnEnable()
@@ -52,7 +52,7 @@ namespace EVP
                 }
             }
             target = GameObject.FindWithTag("Player");
-            CamTarget = GameObject.FindWithTag("MainCamera").GetComponent<VehicleCameraController>();
+            CamController = GameObject.FindWithTag("MainCamera").GetComponent<VehicleCameraController>();
             StartPos = GameObject.FindWithTag("StartPos").transform;
         }
         void Awake()
@@ -80,7 +80,7 @@ namespace EVP
             gameFailed = false;
             gameStop = false;
             // The camera jumps to the start too, so it doesn't sweep across from its old position.
-            target.transform.position = CamTarget.transform.position =  StartPos.transform.position;
+            target.transform.position = CamController.transform.position =  StartPos.transform.position;
             target.transform.rotation = StartPos.transform.rotation;
             SpeedBooster.RoollerStnt = false;
             SpeedBooster.SpdBster = false;
@@ -106,19 +106,19 @@ namespace EVP
             // The fuel budget comes from the menu in seconds. Zero or negative falls back to 45.
             if (MenuManager.DynmcFuel <= 0)
             {
-                GameTiming =
+                FuelLeft =
             45f;
             }
             else
-                GameTiming = MenuManager.DynmcFuel;
+                FuelLeft = MenuManager.DynmcFuel;
             // This is the full-tank mark that a refill climbs back to.
-            GameStartTime =
-        GameTiming;
+            FullTank =
+        FuelLeft;
 
 
         }
 
-        IEnumerator SelfActivation()
+        IEnumerator HideFire()
         {
             yield return new WaitForSeconds(0.01f);
             GameObject.FindGameObjectWithTag("Fire").SetActive(false);
@@ -152,11 +152,11 @@ namespace EVP
             // Fuel burns while the mission runs; an empty tank stops it like any other end.
             if (!gameStop)
             {
-                GameTiming -= Time.deltaTime;
-                if (GameTiming <= 0)
+                FuelLeft -= Time.deltaTime;
+                if (FuelLeft <= 0)
                     gameStop = true;
             }
-            fuel.localScale = new Vector3(GameTiming / GameStartTime, 1, 1);
+            fuel.localScale = new Vector3(FuelLeft / FullTank, 1, 1);
             if (gameStop)
                 adsTiming += Time.deltaTime;
             if (adsTiming > 1 && adsTiming < 3)
@@ -201,8 +201,8 @@ namespace EVP
             if (RefillShow)
             {
                  MissionSccessPanel.transform.localPosition = new Vector3(0, -1500, 0);
-                GameTiming += 200f * Time.deltaTime;
-                if (GameTiming >= GameStartTime)
+                FuelLeft += 200f * Time.deltaTime;
+                if (FuelLeft >= FullTank)
                 {
                     RefillShow = false;
                     gameStop = false;
@@ -223,7 +223,7 @@ namespace EVP
                 print("Refill");
             }
             // A refill always targets 120, whatever the starting budget was.
-            GameStartTime =120;
+            FullTank =120;
             RefillShow = true;
             MainPanel.SetActive(true);
         }
@@ -294,7 +294,7 @@ namespace EVP
         }
         public void RestCamera()
         {
-            CamTarget.ChangeCamView();
+            CamController.ChangeCamView();
         }
         public void RaceBrake(int Power)
         {

@@ -16,7 +16,7 @@ namespace EVP
         public static float DynmcFuel;
 
         public GameObject GameControls, mainpanel;
-        bool MblCntrlScreen;
+        bool ControlsShown;
         public AudioClip impact;
         private AudioSource audio;
 
@@ -49,7 +49,7 @@ namespace EVP
         // Update is called once per frame
         void Update()
         {
-            if (MblCntrlScreen)
+            if (ControlsShown)
             {
                 GameControls.SetActive(true);
                 mainpanel.SetActive(false);
@@ -67,9 +67,9 @@ namespace EVP
         {
             // Escape leaves the controls screen first, and only toggles the quit panel from the
             // main panel.
-            if (MblCntrlScreen)
+            if (ControlsShown)
             {
-                MblCntrlScreen = false; mainpanel.SetActive(true);
+                ControlsShown = false; mainpanel.SetActive(true);
             }
             else
             {
@@ -137,7 +137,7 @@ namespace EVP
         }
         public void ControlsScreen()
         {
-            MblCntrlScreen = true;
+            ControlsShown = true;
         }
         public void MobileControls(bool tilt)
         {
