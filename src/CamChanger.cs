@@ -4,7 +4,7 @@
 public class CamChanger : UnityEngine.MonoBehaviour
 {
     // Start is called before the first frame update
-    public static bool CamChngr = false;
+    public static bool CamChanged = false;
     void Start()
     {
         
@@ -19,18 +19,18 @@ public class CamChanger : UnityEngine.MonoBehaviour
     void OnTriggerEnter(UnityEngine.Collider other)
     {
         EVP.VehicleCameraController.instacne.CamChangeFixed();
-        CamChngr = true;
+        CamChanged = true;
     }
 
     void OnTriggerStay(UnityEngine.Collider other)
     {
         // Set again on every physics step while any collider stays inside the zone.
-        CamChngr = true;
+        CamChanged = true;
     }
 
     void OnTriggerExit(UnityEngine.Collider other)
     {
         EVP.VehicleCameraController.instacne.CamChangeSmooth();
-        CamChngr = false;
+        CamChanged = false;
     }
 }

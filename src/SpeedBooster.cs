@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public class SpeedBooster : MonoBehaviour
 {
-    public static bool RoollerStnt, SpdBster;
+    public static bool RollerStunt, SpeedBoost;
 }

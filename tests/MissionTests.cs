@@ -138,9 +138,9 @@ public class MissionTests : Play
         Assert.Contains("camera view fixed", Do("click CameraBtn"));
         Assert.Contains("camera view smooth follow", Do("click CameraBtn"));
         Assert.Contains("camera view fixed", Do("enter Tunnel"));
-        Assert.True(CamChanger.CamChngr);
+        Assert.True(CamChanger.CamChanged);
         Assert.Contains("camera view smooth follow", Do("exit Tunnel"));
-        Assert.False(CamChanger.CamChngr);
+        Assert.False(CamChanger.CamChanged);
     }
 
     [Fact]

@@ -40,7 +40,7 @@ namespace EVP
         /// <summary>
         /// Only clears the stop and fail flags.
         /// </summary>
-        public void ContructVehicel()
+        public void ConstructVehicle()
         {
             GameManger.gameStop = false;
             GameManger.gameFailed = false;

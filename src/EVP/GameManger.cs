@@ -82,8 +82,8 @@ namespace EVP
             // The camera jumps to the start too, so it doesn't sweep across from its old position.
             target.transform.position = CamController.transform.position =  StartPos.transform.position;
             target.transform.rotation = StartPos.transform.rotation;
-            SpeedBooster.RoollerStnt = false;
-            SpeedBooster.SpdBster = false;
+            SpeedBooster.RollerStunt = false;
+            SpeedBooster.SpeedBoost = false;
             siren = true;
             AdmobAd.Instance().LoadInterstitialAd(true);
 
@@ -104,13 +104,13 @@ namespace EVP
             MissionFailedPanel.transform.localPosition = new Vector3(0, -1500, 0);
             FuelEmpty.SetActive(false);
             // The fuel budget comes from the menu in seconds. Zero or negative falls back to 45.
-            if (MenuManager.DynmcFuel <= 0)
+            if (MenuManager.DynamicFuel <= 0)
             {
                 FuelLeft =
             45f;
             }
             else
-                FuelLeft = MenuManager.DynmcFuel;
+                FuelLeft = MenuManager.DynamicFuel;
             // This is the full-tank mark that a refill climbs back to.
             FullTank =
         FuelLeft;
@@ -371,7 +371,7 @@ namespace EVP
 			if (success)
 			{
                 Txt_AdColony.text = "";
-                DestructVehicle.instance.ContructVehicel();
+                DestructVehicle.instance.ConstructVehicle();
                 DamageBar.instance.ImproveHealth();
                 target.transform.position = RespawnPos.transform.position;
                 target.transform.rotation = RespawnPos.transform.rotation;

@@ -13,7 +13,7 @@ namespace EVP
         bool PreClose;
 
         public GameObject quitPanel;
-        public static float DynmcFuel;
+        public static float DynamicFuel;
 
         public GameObject GameControls, mainpanel;
         bool ControlsShown;
@@ -43,7 +43,7 @@ namespace EVP
             quitPanel.SetActive(false);
             // This static carries into the mission scene as its fuel budget in seconds. It is
             // reset to 30 every time the menu starts.
-            DynmcFuel = 30;
+            DynamicFuel = 30;
             GameControls.SetActive(false);
         }
         // Update is called once per frame
