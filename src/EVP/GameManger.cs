@@ -41,7 +41,7 @@ namespace EVP
         /// </summary>
         void OnEnable()
         {
-            GameObject go = Instantiate(Resources.Load("Levels/1/" + levelsController.CurLevelsName)) as GameObject;
+            Instantiate(Resources.Load("Levels/1/" + levelsController.CurLevelsName));
             for (int i = 0; i < CurVehicel.Length; i++)
             {
                 // Vehicles are matched by GameObject name. The match must be activated before the
